@@ -23,6 +23,10 @@ public static class Program {
 		Scenes.Register ();
 		SceneManager.LoadScene ("SplashScreen");
 		Engine.Step ();
+		// A scene asked for in this step is loaded before the screen is shown.
+		if (Engine.nextScene != null && !Engine.quit) {
+			Engine.Step ();
+		}
 		return Show ();
 	}
 
@@ -32,10 +36,10 @@ public static class Program {
 		try {
 			switch (words.FirstOrDefault ()) {
 			case "step":
-				for (int n = name == "" ? 1 : int.Parse (name); n > 0 && !Engine.quit; n--) {
+				for (int n = name == "" ? 1 : int.Parse (name); n > 1 && !Engine.quit; n--) {
 					Engine.Step ();
 				}
-				return Show ();
+				break;
 			case "click":
 				var button = Engine.All<Button> ().FirstOrDefault (b => b.gameObject.name == name);
 				if (button == null) {
@@ -70,6 +74,10 @@ public static class Program {
 			return usage;
 		}
 		Engine.Step ();
+		// A scene asked for in this step is loaded before the screen is shown.
+		if (Engine.nextScene != null && !Engine.quit) {
+			Engine.Step ();
+		}
 		return Show ();
 	}
 

@@ -65,6 +65,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		print ("PlayerPos:" + Player.transform.position + ",difiLev:" + difficultyLevel);
+		CameraFollowingVehical.vehicalTransform = Player.transform;
 		showReadyScreen ();
 	}
 
@@ -140,6 +141,8 @@ public class GameManager : MonoBehaviour {
 		Advertisement.Show ("video", options);
 	}
 	void HandleShowResult(ShowResult result){
+		// The menus read their keys in FixedUpdate, which a timeScale of 0 from pause or game over would stop.
+		Time.timeScale = 1;
 		if (result == ShowResult.Finished) {
 			Debug.Log ("Video completed - Offer a reward to the player");
 			SceneManager.LoadScene ("MainMenu");

@@ -15,10 +15,10 @@ namespace UnityEngine {
 
 		/// <summary>The scene builders, by the names that the code loads.</summary>
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
-		public static string sceneName = null, nextScene = null;
-		public static bool quit = false;
+		public static string sceneName, nextScene;
+		public static bool quit;
 		/// <summary>Where the host holds the pointer, in GUI coordinates; null when lifted.</summary>
-		public static Vector2? pointer = null;
+		public static Vector2? pointer;
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode> ();
 		internal static List<Component> components = new List<Component> ();
 		internal static List<GameObject> doomed = new List<GameObject> ();

@@ -347,7 +347,7 @@ namespace UnityEngine {
 	public static class PlayerPrefs {
 
 		const string file = "PlayerPrefs.txt";
-		static Dictionary<string, string> keys = null;
+		static Dictionary<string, string> keys;
 
 		static Dictionary<string, string> Keys {
 			get {

@@ -22,12 +22,7 @@ public static class Program {
 	public static string Launch () {
 		Scenes.Register ();
 		SceneManager.LoadScene ("SplashScreen");
-		Engine.Step ();
-		// A scene asked for in this step is loaded before the screen is shown.
-		if (Engine.nextScene != null && !Engine.quit) {
-			Engine.Step ();
-		}
-		return Show ();
+		return StepAndShow ();
 	}
 
 	public static string Run (string command) {
@@ -73,6 +68,10 @@ public static class Program {
 		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
 			return usage;
 		}
+		return StepAndShow ();
+	}
+
+	static string StepAndShow () {
 		Engine.Step ();
 		// A scene asked for in this step is loaded before the screen is shown.
 		if (Engine.nextScene != null && !Engine.quit) {

@@ -193,8 +193,8 @@ public class MainMenu : MonoBehaviour {
 			audioSource.PlayOneShot (clickSound);
 		}
 		quitPopup.SetActive (false);
-		// Reopens settings, assuming the quit prompt was reached from that panel.
-		extraSettings.SetActive (true);
+		// Reopens settings only when the quit prompt was reached from that panel.
+		extraSettings.SetActive (extraSet);
 	}
 	public void ScoreScreen(){
 		if (musicOnOff) {

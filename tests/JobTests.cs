@@ -21,7 +21,7 @@ public class JobTests : Game {
 		Assert.DoesNotContain ("button Music", Run ("key Escape"));
 		Assert.Contains ("button Yes", Run ("key Escape"));
 		Assert.DoesNotContain ("button Yes", Run ("click No"));
-		Run ("click Quit", "click Yes");
+		Run ("click Settings", "click Quit", "click Yes");
 		Assert.True (Engine.quit);
 		screen = Launch ();
 		Assert.Contains ("text MusicText: Music: Off", screen);

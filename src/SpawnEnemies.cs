@@ -128,22 +128,22 @@ public class SpawnEnemies : MonoBehaviour
 	void SpawnEnemy()
 	{
 		
-		// Integer Random.Range excludes the upper bound, so only lanes 0 to 3 are ever chosen.
-		int yPosition = Random.Range (0, 4);
+		// Integer Random.Range excludes the upper bound, so lanes 0 to 4 are chosen.
+		int yPosition = Random.Range (0, 5);
 		Rigidbody2D enemyCopy = (Rigidbody2D)Instantiate (enemy, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		enemyCopy.velocity = new Vector2 (-10.0f, 0);
 	}
 
 	void SpawnEnemy2()
 	{
-		int yPosition = Random.Range (0, 4);
+		int yPosition = Random.Range (0, 5);
 		Rigidbody2D enemyCopy = (Rigidbody2D)Instantiate (enemy2, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		enemyCopy.velocity = new Vector2 (-10.0f, 0);
 	}
 
 	void SpawnHelicopter()
 	{
-		int yPosition = Random.Range (0, 4);
+		int yPosition = Random.Range (0, 5);
 		Rigidbody2D helicopterCopy = (Rigidbody2D)Instantiate (helicopter, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		helicopterCopy.velocity = new Vector2 (-7, 0);
 	}

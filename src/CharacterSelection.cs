@@ -43,7 +43,7 @@ public class CharacterSelection : MonoBehaviour {
 	}
 
 
-	void FixedUpdate(){
+	void Update(){
 
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			SceneManager.LoadScene("MainMenu");

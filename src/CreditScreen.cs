@@ -24,7 +24,7 @@ public class CreditScreen : MonoBehaviour {
 	}
 
 
-	void FixedUpdate(){
+	void Update(){
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			SceneManager.LoadScene("MainMenu");
 		}

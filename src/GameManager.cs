@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour {
 		Advertisement.Show ("video", options);
 	}
 	void HandleShowResult(ShowResult result){
-		// The menus read their keys in FixedUpdate, which a timeScale of 0 from pause or game over would stop.
+		// Pause and game over stop time; the scenes after the game run with it again.
 		Time.timeScale = 1;
 		if (result == ShowResult.Finished) {
 			Debug.Log ("Video completed - Offer a reward to the player");

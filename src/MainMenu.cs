@@ -66,7 +66,7 @@ public class MainMenu : MonoBehaviour {
 
 
 
-	void FixedUpdate(){
+	void Update(){
 
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			// Escape closes the topmost popup first, checked in this order; only with none open

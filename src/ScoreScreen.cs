@@ -47,7 +47,7 @@ public class ScoreScreen : MonoBehaviour {
 	}
 
 
-	void FixedUpdate(){
+	void Update(){
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			SceneManager.LoadScene("MainMenu");
 		}

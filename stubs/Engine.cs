@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: not Unity. One Step is one frame with one fixed step of
-// 0.02 s: scene load, Awake, Start, FixedUpdate, bodies, collisions, coroutines, OnGUI, Destroy.
+// 0.02 s: scene load, Awake, Start, FixedUpdate, bodies, collisions, coroutines, Update, OnGUI, Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -77,6 +77,7 @@ namespace UnityEngine {
 					}
 				}
 			}
+			Each ("Update");
 			Each ("OnGUI");
 			doomed.ForEach (Drop);
 			doomed.Clear ();

@@ -18,6 +18,8 @@ public class JobTests : Game {
 		string screen = Run ("click Settings", "click Music");
 		Assert.Contains ("text MusicText: Music: Off", screen);
 		Assert.Contains ("music stopped", screen);
+		// Escape is read on frames that run no physics step too.
+		Time.timeScale = 0;
 		Assert.DoesNotContain ("button Music", Run ("key Escape"));
 		Assert.Contains ("button Yes", Run ("key Escape"));
 		Assert.DoesNotContain ("button Yes", Run ("click No"));

@@ -130,28 +130,28 @@ public class SpawnEnemies : MonoBehaviour
 		
 		// Integer Random.Range excludes the upper bound, so lanes 0 to 4 are chosen.
 		int yPosition = Random.Range (0, 5);
-		Rigidbody2D enemyCopy = (Rigidbody2D)Instantiate (enemy, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
+		Rigidbody2D enemyCopy = Instantiate (enemy, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		enemyCopy.velocity = new Vector2 (-10.0f, 0);
 	}
 
 	void SpawnEnemy2()
 	{
 		int yPosition = Random.Range (0, 5);
-		Rigidbody2D enemyCopy = (Rigidbody2D)Instantiate (enemy2, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
+		Rigidbody2D enemyCopy = Instantiate (enemy2, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		enemyCopy.velocity = new Vector2 (-10.0f, 0);
 	}
 
 	void SpawnHelicopter()
 	{
 		int yPosition = Random.Range (0, 5);
-		Rigidbody2D helicopterCopy = (Rigidbody2D)Instantiate (helicopter, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
+		Rigidbody2D helicopterCopy = Instantiate (helicopter, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		helicopterCopy.velocity = new Vector2 (-7, 0);
 	}
 
 	void SpawnBigHelicopter()
 	{
 		// Always spawns midway between the bottom and top spawn markers, not in a lane.
-		Rigidbody2D big_helicopterCopy = (Rigidbody2D)Instantiate (big_helicopter, new Vector2(spawnPosBottomY.position.x, (spawnPosBottomY.position.y + spawnPosTopY.position.y)/2.0f), spawnPosTopY.rotation);
+		Rigidbody2D big_helicopterCopy = Instantiate (big_helicopter, new Vector2(spawnPosBottomY.position.x, (spawnPosBottomY.position.y + spawnPosTopY.position.y)/2.0f), spawnPosTopY.rotation);
 		big_helicopterCopy.velocity = new Vector2 (-7, 0);
 	}
 
@@ -159,7 +159,7 @@ public class SpawnEnemies : MonoBehaviour
 	{
 		// Tanks move right at +10 while aircraft move left, and appear 2 units below the tank
 		// marker.
-		Rigidbody2D enemyTankCopy = (Rigidbody2D)Instantiate (enemyTank, new Vector2(tankSpawnPos.position.x, tankSpawnPos.position.y - 2.0f), spawnPosTopY.rotation);
+		Rigidbody2D enemyTankCopy = Instantiate (enemyTank, new Vector2(tankSpawnPos.position.x, tankSpawnPos.position.y - 2.0f), spawnPosTopY.rotation);
 		enemyTankCopy.velocity = new Vector2 (10, 0);
 	}
 }

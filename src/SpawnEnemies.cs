@@ -62,7 +62,7 @@ public class SpawnEnemies : MonoBehaviour
 		StartCoroutine(SpawnPlane2Coroutine());
 		StartCoroutine(SpawnHelicopterCoroutine());
 		StartCoroutine(SpawnEnemyTankCoroutine());
-		StartCoroutine(SpawnBigHelipcoptorCoroutine());
+		StartCoroutine(SpawnBigHelicopterCoroutine());
 	}
 
 	IEnumerator SpawnPlane1Coroutine()
@@ -114,7 +114,7 @@ public class SpawnEnemies : MonoBehaviour
 		}
 	}
 
-	IEnumerator SpawnBigHelipcoptorCoroutine()
+	IEnumerator SpawnBigHelicopterCoroutine()
 	{
 		while (true)
 		{

@@ -48,7 +48,7 @@ public class SpawnEnemies : MonoBehaviour
 		spawnCounterPointForBigHelicopter = 400.0f*levelDifficulty;
 		spawnCounterPointForEnemyTank = 200.0f*levelDifficulty;
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < yPos.Length; i++)
 		{
 			yPos [i] = Random.Range (spawnPosBottomY.position.y, spawnPosTopY.position.y);
 		}
@@ -129,21 +129,21 @@ public class SpawnEnemies : MonoBehaviour
 	{
 		
 		// Integer Random.Range excludes the upper bound, so lanes 0 to 4 are chosen.
-		int yPosition = Random.Range (0, 5);
+		int yPosition = Random.Range (0, yPos.Length);
 		Rigidbody2D enemyCopy = Instantiate (enemy, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		enemyCopy.velocity = new Vector2 (-10.0f, 0);
 	}
 
 	void SpawnEnemy2()
 	{
-		int yPosition = Random.Range (0, 5);
+		int yPosition = Random.Range (0, yPos.Length);
 		Rigidbody2D enemyCopy = Instantiate (enemy2, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		enemyCopy.velocity = new Vector2 (-10.0f, 0);
 	}
 
 	void SpawnHelicopter()
 	{
-		int yPosition = Random.Range (0, 5);
+		int yPosition = Random.Range (0, yPos.Length);
 		Rigidbody2D helicopterCopy = Instantiate (helicopter, new Vector2(spawnPosBottomY.position.x, yPos[yPosition]), spawnPosTopY.rotation);
 		helicopterCopy.velocity = new Vector2 (-7, 0);
 	}
